@@ -1,0 +1,200 @@
+using Ads_Post.Models;
+using Ads_Post.SessionManagment;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+
+namespace Ads_Post.Controllers
+{
+    public class AdminController : Controller
+    {
+        DatabaseEntities db = new DatabaseEntities();
+        // GET: Admin
+        public ActionResult Index()
+        {
+            return View();
+        }
+
+       [Admin_SessionManagment]
+        public ActionResult Dashboard()
+        {
+            return View();
+        }
+
+        public ActionResult Post_Ad()
+        {
+            return View();
+        }
+
+        [HttpPost]
+        public ActionResult do_Post_Ad(FormCollection collection, Ad ads, HttpPostedFileBase ImageFile)
+        {
+            ads.title = collection["title"];
+            ads.description = collection["desc"];
+            ads.date_of_post = Convert.ToDateTime(collection["Post_Date"]);
+            ads.date_of_done = Convert.ToDateTime(collection["Date_Of_Done"]);
+            ads.admin_id = 1;
+            ads.created_at = DateTime.Now;
+            ads.updated_at = ads.created_at;
+            ads.is_Active = 1;
+            ads.image = collection["ImageFile"];
+            string image_name = System.IO.Path.GetFileNameWithoutExtension(ImageFile.FileName);
+            string image_ext = System.IO.Path.GetExtension(ImageFile.FileName);
+            image_name = image_name + DateTime.Now.ToString("yymmssff") + image_ext;
+            ads.image = "~/Images/" + image_name;
+            image_name = System.IO.Path.Combine(Server.MapPath("~/Images/"), image_name);
+            ImageFile.SaveAs(image_name);
+            db.Ads.Add(ads);
+            db.SaveChanges();
+            return RedirectToAction("Dashboard", "Admin");
+        }
+
+        public ActionResult All_Ads()
+        {
+            List<Ad> ads = new List<Ad>();
+            ads = db.Ads.OrderByDescending(x => x.is_Active == 1).Take(5).ToList();
+            return View(ads);
+        }
+
+        public ActionResult Update_Ad(int id)
+        {
+            var ad = db.Ads.Find(id);
+            return View(ad);
+        }
+
+        [HttpPost]
+        public ActionResult Update_Ad(int id, FormCollection collection, Ad ads, HttpPostedFileBase File)
+        {
+
+            ads = db.Ads.Find(id);
+            ads.title = collection["title"];
+            ads.description = collection["desc"];
+            ads.date_of_post = Convert.ToDateTime(collection["Post_Date"]);
+            ads.date_of_done = Convert.ToDateTime(collection["Date_Of_Done"]);
+            ads.admin_id = 1;
+            ads.image = collection["ImageFile"];
+            string image_name = System.IO.Path.GetFileNameWithoutExtension(File.FileName);
+            string image_ext = System.IO.Path.GetExtension(File.FileName);
+            image_name = image_name + DateTime.Now.ToString("yymmssff") + image_ext;
+            ads.image = "~/Images/" + image_name;
+            image_name = System.IO.Path.Combine(Server.MapPath("~/Images/"), image_name);
+            File.SaveAs(image_name);
+
+            ads.updated_at = DateTime.Now;
+            ads.is_Active = 1;
+            db.SaveChanges();
+            return RedirectToAction("All_Ads", "Admin");
+        }
+
+        public ActionResult Activate_Ad(int id)
+        {
+            Ad ads = new Ad();
+            ads = db.Ads.Find(id);
+            ads.is_Active = 1;
+            db.SaveChanges();
+            return RedirectToAction("All_Ads", "Admin");
+        }
+
+        public ActionResult Deactivate_Ad(int id)
+        {
+            Ad ads = new Ad();
+            ads = db.Ads.Find(id);
+            ads.is_Active = 0;
+            db.SaveChanges();
+            return RedirectToAction("All_Ads", "Admin");
+        }
+
+        public ActionResult Active_Deactive_Ads()
+        {
+            List<Ad> ads = db.Ads.ToList();
+            return View(ads);
+        }
+
+        public ActionResult Active_Ads()
+        {
+            List<Ad> ads = db.Ads.Where(x => x.is_Active == 1).ToList();
+            return View(ads);
+        }
+
+        public ActionResult Deactive_Ads()
+        {
+            List<Ad> ads = db.Ads.Where(x => x.is_Active == 0).ToList();
+            return View(ads);
+        }
+
+        public ActionResult Ad_Detail(int id)
+        {
+            var ad =  db.Ads.Find(id);
+            return View(ad);
+        }
+
+        public ActionResult Admin_Profile(int id)
+        {
+            var admin = db.Admins.Find(id);
+            return View(admin);
+        }
+
+        public ActionResult Update_Profile(int id)
+        {
+            var admin = db.Admins.Find(id);
+            return View(admin);
+        }
+
+        [HttpPost]
+        public ActionResult Update_Profile(int id, Admin admin, FormCollection collection, HttpPostedFileBase File)
+        {
+            admin = db.Admins.Find(id);
+            admin.name = collection["name"];
+            admin.email = collection["email"];
+            admin.contect_number = collection["con_number"];
+            admin.address = collection["address"];
+            admin.Image = collection["File"];
+            string file_name = System.IO.Path.GetFileNameWithoutExtension(File.FileName);
+            string file_ext = System.IO.Path.GetExtension(File.FileName);
+            file_name = file_name + DateTime.Now.ToString("yymmssff") + file_ext;
+            admin.Image = "~/Images/" + file_name;
+            file_name = System.IO.Path.Combine(Server.MapPath("~/Images/"), file_name);
+            File.SaveAs(file_name);
+            
+            admin.updated_At = DateTime.Now;
+            admin.is_Active = 1;
+            db.SaveChanges();
+            return RedirectToAction("Dashboard", "Admin");
+        }
+
+        public ActionResult Users_List()
+        {
+            List<User> user = new List<User>();
+            user = db.Users.Where(x => x.is_Active == 1).ToList();
+            return View(user);
+        }
+
+        public ActionResult User_Detail(int id)
+        {
+            User user = db.Users.Find(id);
+            return View(user);
+        }
+
+        public ActionResult Status()
+        {
+            List<Status> status = db.Status.Where(x => x.is_Active == 1).ToList();
+            return View(status);
+        }
+
+        [HttpPost]
+        public ActionResult Status(FormCollection collection)
+        {
+            Status status = new Status();
+            status.Status1 = collection["status"];
+            status.created_At = DateTime.Now;
+            status.updated_At = status.created_At;
+            status.is_Active = 1;
+            db.Status.Add(status);
+            db.SaveChanges();
+            return RedirectToAction("Status", "Admin");
+        }
+
+    }
+}

@@ -1,0 +1,75 @@
+using Ads_Post.Models;
+using System;
+using System.Linq;
+using System.Net.Mail;
+using System.Web;
+
+namespace Ads_Post.Services
+{
+    public class Admin_Services
+    {
+        DatabaseEntities db = new DatabaseEntities();
+
+        public Admin_Services()
+        {
+        }
+
+        public void Create_Admin(System.Web.Mvc.FormCollection collection)
+        {
+            try
+            {
+                User user = new User();
+                user.name = collection["name"];
+                user.email = collection["email"];
+                user.password = collection["password"];
+                user.T_C = collection["rememberme"];
+                user.created_At =DateTime.Now;
+                user.updated_At = user.created_At;
+                user.is_Active = 1;
+                db.Users.Add(user);
+                db.SaveChanges();
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+
+
+
+        }
+
+        public Admin_Login_Services Checklogin(string email, string password)
+        {
+            Admin_Login_Services result = new Admin_Login_Services();
+
+            try
+            {
+                Admin admin = db.Admins.Where(x => x.email == email
+                      && x.password == password).First();
+
+                result.obj = admin;
+                result.status = 1;
+                return result;
+            }
+            catch (Exception)
+            {
+                result.obj = null;
+                result.status = 0;
+                return result;
+            }
+
+        }
+    }
+
+    public class User_Login_Services
+    {
+        public Object obj { get; set; }
+        public int status { get; set; }
+    }
+
+    public class Admin_Login_Services
+    {
+        public Object obj { get; set; }
+        public int status { get; set; }
+    }
+}
