@@ -1,0 +1,1 @@
+<%@ Application Inherits="Ads_Post.MvcApplication" Language="C#" %>
