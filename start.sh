@@ -38,7 +38,7 @@ fastcgi-mono-server4 /applications=/:"$root" /socket=tcp:127.0.0.1:$((port + 100
 mono=$!
 nginx -c "$run/nginx.conf" -g "daemon off;" &
 web=$!
-trap 'kill $web $mono 2>/dev/null; wait' EXIT
+trap 'kill $web $mono 2>/dev/null; wait; rm -rf "$run"' EXIT
 for i in $(seq 120); do curl -sf -o /dev/null http://127.0.0.1:$port/ && break; sleep 1; done
 echo "Ads_Post serves http://127.0.0.1:$port/"
 if [ "$1" = test ]; then
