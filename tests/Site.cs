@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -10,12 +12,18 @@ using Xunit;
 
 namespace Ads_Post.Tests
 {
-    // A browser on the running site: keeps its cookies, follows redirects and remembers where it landed.
+    // A browser on the running site: keeps its cookies, follows redirects (unless told not to) and remembers where it landed.
     public class Site
     {
         static readonly string Url = Environment.GetEnvironmentVariable("ADS_POST_URL") ?? "http://127.0.0.1:8080";
-        readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Url) };
+        readonly HttpClient client;
         public string Path;
+
+        public Site(bool redirects = true)
+        {
+            var handler = new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = redirects };
+            client = new HttpClient(handler) { BaseAddress = new Uri(Url) };
+        }
 
         public static string NewEmail() => Guid.NewGuid().ToString("N") + "@test.io";
 
@@ -26,11 +34,31 @@ namespace Ads_Post.Tests
             Read(client.PostAsync(path, new FormUrlEncodedContent(Enumerable.Range(0, fields.Length / 2)
                 .Select(i => new KeyValuePair<string, string>(fields[2 * i], fields[2 * i + 1])))));
 
+        // A multipart form with a file under fileField, as the ad and profile forms post it.
+        public string PostWithFile(string path, string fileField, byte[] file, params string[] fields)
+        {
+            var form = new MultipartFormDataContent();
+            for (int i = 0; i < fields.Length; i += 2)
+                form.Add(new StringContent(fields[i + 1]), fields[i]);
+            form.Add(new ByteArrayContent(file), fileField, "picture.png");
+            return Read(client.PostAsync(path, form));
+        }
+
+        public static void PostAd(string title)
+        {
+            var admin = new Site(false);
+            admin.PostWithFile("/Admin/do_Post_Ad", "ImageFile", Encoding.UTF8.GetBytes(title), "title", title,
+                "desc", "About " + title, "Post_Date", "2026-01-02", "Date_Of_Done", "2026-02-03");
+            Assert.Equal("/Admin/Dashboard", admin.Path);
+        }
+
+        public static string Find(string html, string pattern) => Regex.Match(html, pattern).Groups[1].Value;
+
         string Read(Task<HttpResponseMessage> request)
         {
             var response = request.Result;
-            Path = response.RequestMessage.RequestUri.AbsolutePath;
-            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            Path = response.Headers.Location?.OriginalString ?? response.RequestMessage.RequestUri.AbsolutePath;
+            Assert.True(response.StatusCode < HttpStatusCode.BadRequest, response.StatusCode.ToString());
             return response.Content.ReadAsStringAsync().Result;
         }
 
