@@ -18,7 +18,7 @@ namespace Ads_Post.Services
         {
             try
             {
-                User user = new User();
+                Admin user = new Admin();
                 user.name = collection["name"];
                 user.email = collection["email"];
                 user.password = collection["password"];
@@ -26,7 +26,7 @@ namespace Ads_Post.Services
                 user.created_At =DateTime.Now;
                 user.updated_At = user.created_At;
                 user.is_Active = 1;
-                db.Users.Add(user);
+                db.Admins.Add(user);
                 db.SaveChanges();
             }
             catch (Exception)

@@ -1,0 +1,72 @@
+using System;
+using System.Text;
+using Xunit;
+
+namespace Ads_Post.Tests
+{
+    public class AdminTests
+    {
+        readonly Site site = new Site();
+        readonly string email = Site.NewEmail();
+
+        string SignUpAndLogIn()
+        {
+            site.Post("/Accounts/Admin_Register", "name", "Admin " + email, "email", email, "password", "pw", "rememberme", "1");
+            Assert.Equal("/Home/Login", site.Path);
+            return site.Post("/Accounts/Admin_Login", "email", email, "password", "pw");
+        }
+
+        [Fact]
+        public void Admin_sign_up_lets_the_admin_log_in()
+        {
+            Assert.Contains("Admin " + email, SignUpAndLogIn());
+            Assert.Equal("/Admin/Dashboard", site.Path);
+        }
+
+        [Fact]
+        public void Dashboard_needs_an_admin_session()
+        {
+            SignUpAndLogIn();
+            var stranger = new Site();
+            stranger.Post("/Accounts/Admin_Login", "email", email, "password", "wrong");
+            Assert.Equal("/Admin", stranger.Path);
+            stranger.Get("/Admin/Dashboard");
+            Assert.Equal("/Admin", stranger.Path);
+
+            site.Get("/Accounts/Admin_Logout");
+            site.Get("/Admin/Dashboard");
+            Assert.Equal("/Admin", site.Path);
+        }
+
+        [Fact]
+        public void Update_profile_saves_the_fields_and_the_image()
+        {
+            string id = Site.Find(SignUpAndLogIn(), @"Update_Profile/(\d+)");
+            Assert.Contains("value=\"" + email + "\"", site.Get("/Admin/Update_Profile/" + id));
+            site.PostWithFile("/Admin/Update_Profile/" + id, "File", Encoding.UTF8.GetBytes("face"),
+                "name", "New Name", "email", email, "con_number", "0300-1234567", "address", "12 Main Road");
+            Assert.Equal("/Admin/Dashboard", site.Path);
+            var profile = site.Get("/Admin/Admin_Profile/" + id);
+            Assert.Contains("New Name", profile);
+            Assert.Contains("0300-1234567", profile);
+            Assert.Contains("12 Main Road", profile);
+            Assert.Equal("face", site.Get(Site.Find(profile, "src=\"(/Images/picture[^\"]+)\"")));
+        }
+
+        [Fact]
+        public void Users_list_links_to_the_user_detail()
+        {
+            new Site().SignUpAndLogIn(email);
+            string id = Site.Find(site.Get("/Admin/Users_List"), @"User_Detail/(\d+)"">Name " + email);
+            Assert.Contains("Email: " + email, site.Get("/Admin/User_Detail/" + id));
+        }
+
+        [Fact]
+        public void A_posted_status_is_listed()
+        {
+            var status = "Status " + Guid.NewGuid().ToString("N");
+            Assert.Contains(status, site.Post("/Admin/Status", "status", status));
+            Assert.Equal("/Admin/Status", site.Path);
+        }
+    }
+}
