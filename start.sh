@@ -34,7 +34,7 @@ http {
   }
 }
 CONF
-fastcgi-mono-server4 /applications=/:"$root" /socket=tcp:127.0.0.1:$((port + 1000)) > "$run/mono.log" 2>&1 &
+fastcgi-mono-server4 /applications=/:"$root" /socket=tcp:127.0.0.1:$((port + 1000)) &
 mono=$!
 nginx -c "$run/nginx.conf" -g "daemon off;" &
 web=$!
