@@ -62,10 +62,10 @@ namespace Ads_Post.Tests
             return response.Content.ReadAsStringAsync().Result;
         }
 
-        public string SignUpAndLogIn(string email, string password = "secret")
+        public string SignUpAndLogIn(string email)
         {
-            Post("/Accounts/User_Register", "name", "Name " + email, "email", email, "password", password, "rememberme", "1");
-            return Post("/Accounts/User_Login", "email", email, "password", password);
+            Post("/Accounts/User_Register", "name", "Name " + email, "email", email, "password", "secret", "rememberme", "1");
+            return Post("/Accounts/User_Login", "email", email, "password", "secret");
         }
     }
 }
