@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Ads_Post.Tests
@@ -19,8 +18,7 @@ namespace Ads_Post.Tests
         [Fact]
         public void A_posted_ad_is_listed_and_its_image_is_served()
         {
-            foreach (Match active in Regex.Matches(site.Get("/Admin/Active_Ads"), @"Deactivate_Ad/(\d+)"))
-                site.Get("/Admin/Deactivate_Ad/" + active.Groups[1].Value);
+            Site.DeactivateAllAds();
             string id = Post(title);
             Assert.Contains(title + " (Active)", site.Get("/Admin/All_Ads"));
             var image = Site.Find(site.Get("/Admin/Ad_Detail/" + id), "src=\"(/Images/[^\"]+)\"");

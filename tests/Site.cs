@@ -52,6 +52,14 @@ namespace Ads_Post.Tests
             Assert.Equal("/Admin/Dashboard", admin.Path);
         }
 
+        // Lists that show only a few ads (All_Ads, the user home) then show the next ad posted.
+        public static void DeactivateAllAds()
+        {
+            var admin = new Site();
+            foreach (Match active in Regex.Matches(admin.Get("/Admin/Active_Ads"), @"Deactivate_Ad/(\d+)"))
+                admin.Get("/Admin/Deactivate_Ad/" + active.Groups[1].Value);
+        }
+
         public static string Find(string html, string pattern) => Regex.Match(html, pattern).Groups[1].Value;
 
         string Read(Task<HttpResponseMessage> request)

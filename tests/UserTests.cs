@@ -19,6 +19,7 @@ namespace Ads_Post.Tests
         [Fact]
         public void User_home_counts_and_lists_a_new_waiting_ad()
         {
+            Site.DeactivateAllAds();
             int waiting = Count("Waiting");
             Site.PostAd(title);
             Assert.Equal(waiting + 1, Count("Waiting"));
