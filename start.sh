@@ -42,7 +42,7 @@ trap 'kill $web $mono 2>/dev/null; wait; rm -rf "$run"' EXIT
 for i in $(seq 120); do curl -sf -o /dev/null http://127.0.0.1:$port/ && break; sleep 1; done
 echo "Ads_Post serves http://127.0.0.1:$port/"
 if [ "$1" = test ]; then
-  ADS_POST_URL=http://127.0.0.1:$port mono ${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe tests/bin/Ads_Post.Tests.dll
+  ADS_POST_URL=http://127.0.0.1:$port ADS_POST_DB=$root/App_Data/Ads_Post.db mono ${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe tests/bin/Ads_Post.Tests.dll
 else
   wait $mono
 fi

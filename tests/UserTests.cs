@@ -44,6 +44,9 @@ namespace Ads_Post.Tests
             Assert.DoesNotContain(title, site.Get("/User/View_Ad"));
             Assert.Equal(waiting - 1, Count("Waiting"));
             Assert.Equal(selected + 1, Count("Selected"));
+            var other = new Site();
+            other.SignUpAndLogIn(Site.NewEmail());
+            Assert.DoesNotContain(title, other.Get("/User/Select_Post/" + id));
         }
 
         [Fact]

@@ -20,6 +20,7 @@ namespace Ads_Post.Tests
             var email = Site.NewEmail();
             Assert.Contains("name=\"password\"", site.Post("/Accounts/User_Register", "name", "Ann", "email", email, "password", "pw1", "rememberme", "1"));
             Assert.Equal("/Home/Login", site.Path);
+            Assert.NotEqual("pw1", Site.StoredPassword("Users", email));
             site.Post("/Accounts/User_Login", "email", email, "password", "pw1");
             Assert.Equal("/User", site.Path);
         }

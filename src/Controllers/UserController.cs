@@ -37,7 +37,8 @@ namespace Ads_Post.Controllers
         {
             var ad = db.Ads.Find(id);
             int user_id = (int)Session["user_id"];
-            ad.user_id = user_id;
+            if (ad.is_Active == 1 && ad.user_id == null)
+                ad.user_id = user_id;
             db.SaveChanges();
             return RedirectToAction("Selected_Ads", "User");
         }

@@ -22,7 +22,7 @@ namespace Ads_Post.Services
 
                 user.name = collection["name"];
                 user.email = collection["email"];
-                user.password = collection["password"];
+                user.password = Password_Hash.Hash(collection["password"]);
                 user.T_C = collection["rememberme"];
                 user.created_At = System.DateTime.Now;
                 user.updated_At = user.created_At;
@@ -47,12 +47,12 @@ namespace Ads_Post.Services
             var service = new User_Login_Services();
             try
             {
-                var user = db.Users.Where(x => x.email == email && x.password == password).First();
+                var user = db.Users.Where(x => x.email == email).ToList().First(x => Password_Hash.Verify(password, x.password));
                 service.obj = user;
                 service.status = 1;
 
             }
-            catch (Exception)
+            catch (InvalidOperationException)
             {
 
                 service.obj = null;
