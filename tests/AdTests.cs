@@ -6,7 +6,7 @@ namespace Ads_Post.Tests
 {
     public class AdTests
     {
-        readonly Site site = new Site();
+        readonly Site site = Site.Admin;
         readonly string title = "Ad " + Guid.NewGuid().ToString("N");
 
         string Post(string title)
@@ -72,6 +72,18 @@ namespace Ads_Post.Tests
             Assert.Contains("New text", detail);
             Assert.Contains("2026-05-06 - 2026-07-08", detail);
             Assert.Equal("new image", site.Get(Site.Find(detail, "src=\"(/Images/[^\"]+)\"")));
+            site.Post("/Admin/Update_Ad/" + id, "title", title, "desc", "d", "Post_Date", "2026-05-06", "Date_Of_Done", "2026-07-08");
+            Assert.Equal("new image", site.Get(Site.Find(site.Get("/Admin/Ad_Detail/" + id), "src=\"(/Images/[^\"]+)\"")));
+        }
+
+        [Fact]
+        public void An_upload_that_is_no_image_is_refused()
+        {
+            site.FileName = "notes.txt";
+            var refused = Record.Exception(() => Post(title));
+            site.FileName = "picture.png";
+            Assert.Contains("BadRequest", refused?.Message);
+            Assert.DoesNotContain(title, site.Get("/Admin/Active_Deactive_Ads"));
         }
 
         [Fact]

@@ -6,21 +6,34 @@ namespace Ads_Post.Tests
 {
     public class AdminTests
     {
-        readonly Site site = new Site();
+        Site site = Site.Admin;
         readonly string email = Site.NewEmail();
 
         string SignUpAndLogIn()
         {
-            site.Post("/Accounts/Admin_Register", "name", "Admin " + email, "email", email, "password", "pw", "rememberme", "1");
-            Assert.Equal("/Home/Login", site.Path);
-            return site.Post("/Accounts/Admin_Login", "email", email, "password", "pw");
+            site = Site.AdminLogIn(Site.Admin, email);
+            return site.Get("/Admin/Dashboard");
         }
 
         [Fact]
         public void Admin_sign_up_lets_the_admin_log_in()
         {
             Assert.Contains("Admin " + email, SignUpAndLogIn());
-            Assert.Equal("/Admin/Dashboard", site.Path);
+            Assert.NotEqual("pw", Site.StoredPassword("Admins", email));
+        }
+
+        [Fact]
+        public void Admin_actions_and_admin_sign_up_need_an_admin_session()
+        {
+            var stranger = new Site();
+            stranger.PostWithFile("/Admin/do_Post_Ad", "ImageFile", new byte[1], "title", email, "desc", "d",
+                "Post_Date", "2026-01-02", "Date_Of_Done", "2026-02-03");
+            Assert.Equal("/Admin", stranger.Path);
+            Assert.DoesNotContain(email, site.Get("/Admin/Active_Deactive_Ads"));
+
+            stranger.Post("/Accounts/Admin_Register", "name", "Admin " + email, "email", email, "password", "pw", "rememberme", "1");
+            stranger.Post("/Accounts/Admin_Login", "email", email, "password", "pw");
+            Assert.Equal("/Admin", stranger.Path);
         }
 
         [Fact]
@@ -50,7 +63,10 @@ namespace Ads_Post.Tests
             Assert.Contains("New Name", profile);
             Assert.Contains("0300-1234567", profile);
             Assert.Contains("12 Main Road", profile);
-            Assert.Equal("face", site.Get(Site.Find(profile, "src=\"(/Images/picture[^\"]+)\"")));
+            var image = Site.Find(profile, "src=\"(/Images/picture[^\"]+)\"");
+            Assert.Equal("face", site.Get(image));
+            site.Post("/Admin/Update_Profile/" + id, "name", "Newer Name", "email", email, "con_number", "", "address", "");
+            Assert.Contains(image, site.Get("/Admin/Admin_Profile/" + id));
         }
 
         [Fact]

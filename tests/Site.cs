@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -12,16 +13,19 @@ using Xunit;
 
 namespace Ads_Post.Tests
 {
-    // A browser on the running site: keeps its cookies, follows redirects (unless told not to) and remembers where it landed.
+    // A browser on the running site: keeps its cookies, follows redirects and remembers where it landed.
     public class Site
     {
         static readonly string Url = Environment.GetEnvironmentVariable("ADS_POST_URL") ?? "http://127.0.0.1:8080";
         readonly HttpClient client;
-        public string Path;
+        public string Path, FileName = "picture.png";
 
-        public Site(bool redirects = true)
+        // The first admin signs up with no session; the tests' other admins are signed up by this one.
+        public static readonly Site Admin = AdminLogIn(new Site(), NewEmail());
+
+        public Site()
         {
-            var handler = new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = redirects };
+            var handler = new HttpClientHandler { CookieContainer = new CookieContainer() };
             client = new HttpClient(handler) { BaseAddress = new Uri(Url) };
         }
 
@@ -40,13 +44,13 @@ namespace Ads_Post.Tests
             var form = new MultipartFormDataContent();
             for (int i = 0; i < fields.Length; i += 2)
                 form.Add(new StringContent(fields[i + 1]), fields[i]);
-            form.Add(new ByteArrayContent(file), fileField, "picture.png");
+            form.Add(new ByteArrayContent(file), fileField, FileName);
             return Read(client.PostAsync(path, form));
         }
 
         public static void PostAd(string title)
         {
-            var admin = new Site(false);
+            var admin = Admin;
             admin.PostWithFile("/Admin/do_Post_Ad", "ImageFile", Encoding.UTF8.GetBytes(title), "title", title,
                 "desc", "About " + title, "Post_Date", "2026-01-02", "Date_Of_Done", "2026-02-03");
             Assert.Equal("/Admin/Dashboard", admin.Path);
@@ -55,7 +59,7 @@ namespace Ads_Post.Tests
         // Lists that show only a few ads (All_Ads, the user home) then show the next ad posted.
         public static void DeactivateAllAds()
         {
-            var admin = new Site();
+            var admin = Admin;
             foreach (Match active in Regex.Matches(admin.Get("/Admin/Active_Ads"), @"Deactivate_Ad/(\d+)"))
                 admin.Get("/Admin/Deactivate_Ad/" + active.Groups[1].Value);
         }
@@ -68,6 +72,24 @@ namespace Ads_Post.Tests
             Path = response.Headers.Location?.OriginalString ?? response.RequestMessage.RequestUri.AbsolutePath;
             Assert.True(response.StatusCode < HttpStatusCode.BadRequest, response.StatusCode.ToString());
             return response.Content.ReadAsStringAsync().Result;
+        }
+
+        public static Site AdminLogIn(Site by, string email)
+        {
+            by.Post("/Accounts/Admin_Register", "name", "Admin " + email, "email", email, "password", "pw", "rememberme", "1");
+            Assert.Equal("/Home/Login", by.Path);
+            var admin = new Site();
+            admin.Post("/Accounts/Admin_Login", "email", email, "password", "pw");
+            Assert.Equal("/Admin/Dashboard", admin.Path);
+            return admin;
+        }
+
+        // The password column of the site's database (ADS_POST_DB) for this email.
+        public static string StoredPassword(string table, string email)
+        {
+            var sqlite = Process.Start(new ProcessStartInfo("sqlite3", Environment.GetEnvironmentVariable("ADS_POST_DB") +
+                $" \"select password from {table} where email = '{email}'\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            return sqlite.StandardOutput.ReadToEnd().Trim();
         }
 
         public string SignUpAndLogIn(string email)

@@ -48,6 +48,8 @@ namespace Ads_Post.Controllers
 
         public ActionResult Admin_Register(FormCollection collection)
         {
+            if (Session["admin_email"] == null && admin_services.Has_Admin())
+                return RedirectToAction("Index", "Admin");
             admin_services.Create_Admin(collection);
             return RedirectToAction("Login", "Home");
         }

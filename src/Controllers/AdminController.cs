@@ -8,10 +8,13 @@ using System.Web.Mvc;
 
 namespace Ads_Post.Controllers
 {
+    [Admin_SessionManagment]
     public class AdminController : Controller
     {
         DatabaseEntities db = new DatabaseEntities();
+        static readonly string[] image_exts = { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp" };
         // GET: Admin
+        [OverrideActionFilters]
         public ActionResult Index()
         {
             return View();
@@ -35,13 +38,15 @@ namespace Ads_Post.Controllers
             ads.description = collection["desc"];
             ads.date_of_post = Convert.ToDateTime(collection["Post_Date"]);
             ads.date_of_done = Convert.ToDateTime(collection["Date_Of_Done"]);
-            ads.admin_id = 1;
+            ads.admin_id = (int)Session["admin_id"];
             ads.created_at = DateTime.Now;
             ads.updated_at = ads.created_at;
             ads.is_Active = 1;
             ads.image = collection["ImageFile"];
             string image_name = System.IO.Path.GetFileNameWithoutExtension(ImageFile.FileName);
             string image_ext = System.IO.Path.GetExtension(ImageFile.FileName);
+            if (!image_exts.Contains(image_ext.ToLower()))
+                return new HttpStatusCodeResult(400);
             image_name = image_name + DateTime.Now.ToString("yymmssff") + image_ext;
             ads.image = "~/Images/" + image_name;
             image_name = System.IO.Path.Combine(Server.MapPath("~/Images/"), image_name);
@@ -73,14 +78,19 @@ namespace Ads_Post.Controllers
             ads.description = collection["desc"];
             ads.date_of_post = Convert.ToDateTime(collection["Post_Date"]);
             ads.date_of_done = Convert.ToDateTime(collection["Date_Of_Done"]);
-            ads.admin_id = 1;
-            ads.image = collection["ImageFile"];
-            string image_name = System.IO.Path.GetFileNameWithoutExtension(File.FileName);
-            string image_ext = System.IO.Path.GetExtension(File.FileName);
-            image_name = image_name + DateTime.Now.ToString("yymmssff") + image_ext;
-            ads.image = "~/Images/" + image_name;
-            image_name = System.IO.Path.Combine(Server.MapPath("~/Images/"), image_name);
-            File.SaveAs(image_name);
+            ads.admin_id = (int)Session["admin_id"];
+            if (File != null)
+            {
+                ads.image = collection["ImageFile"];
+                string image_name = System.IO.Path.GetFileNameWithoutExtension(File.FileName);
+                string image_ext = System.IO.Path.GetExtension(File.FileName);
+                if (!image_exts.Contains(image_ext.ToLower()))
+                    return new HttpStatusCodeResult(400);
+                image_name = image_name + DateTime.Now.ToString("yymmssff") + image_ext;
+                ads.image = "~/Images/" + image_name;
+                image_name = System.IO.Path.Combine(Server.MapPath("~/Images/"), image_name);
+                File.SaveAs(image_name);
+            }
 
             ads.updated_at = DateTime.Now;
             ads.is_Active = 1;
@@ -150,13 +160,18 @@ namespace Ads_Post.Controllers
             admin.email = collection["email"];
             admin.contect_number = collection["con_number"];
             admin.address = collection["address"];
-            admin.Image = collection["File"];
-            string file_name = System.IO.Path.GetFileNameWithoutExtension(File.FileName);
-            string file_ext = System.IO.Path.GetExtension(File.FileName);
-            file_name = file_name + DateTime.Now.ToString("yymmssff") + file_ext;
-            admin.Image = "~/Images/" + file_name;
-            file_name = System.IO.Path.Combine(Server.MapPath("~/Images/"), file_name);
-            File.SaveAs(file_name);
+            if (File != null)
+            {
+                admin.Image = collection["File"];
+                string file_name = System.IO.Path.GetFileNameWithoutExtension(File.FileName);
+                string file_ext = System.IO.Path.GetExtension(File.FileName);
+                if (!image_exts.Contains(file_ext.ToLower()))
+                    return new HttpStatusCodeResult(400);
+                file_name = file_name + DateTime.Now.ToString("yymmssff") + file_ext;
+                admin.Image = "~/Images/" + file_name;
+                file_name = System.IO.Path.Combine(Server.MapPath("~/Images/"), file_name);
+                File.SaveAs(file_name);
+            }
             
             admin.updated_At = DateTime.Now;
             admin.is_Active = 1;

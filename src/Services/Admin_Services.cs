@@ -21,7 +21,7 @@ namespace Ads_Post.Services
                 Admin user = new Admin();
                 user.name = collection["name"];
                 user.email = collection["email"];
-                user.password = collection["password"];
+                user.password = Password_Hash.Hash(collection["password"]);
                 user.T_C = collection["rememberme"];
                 user.created_At =DateTime.Now;
                 user.updated_At = user.created_At;
@@ -44,20 +44,25 @@ namespace Ads_Post.Services
 
             try
             {
-                Admin admin = db.Admins.Where(x => x.email == email
-                      && x.password == password).First();
+                Admin admin = db.Admins.Where(x => x.email == email).ToList()
+                      .First(x => Password_Hash.Verify(password, x.password));
 
                 result.obj = admin;
                 result.status = 1;
                 return result;
             }
-            catch (Exception)
+            catch (InvalidOperationException)
             {
                 result.obj = null;
                 result.status = 0;
                 return result;
             }
 
+        }
+
+        public bool Has_Admin()
+        {
+            return db.Admins.Any();
         }
     }
 
