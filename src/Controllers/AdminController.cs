@@ -20,7 +20,6 @@ namespace Ads_Post.Controllers
             return View();
         }
 
-       [Admin_SessionManagment]
         public ActionResult Dashboard()
         {
             return View();
@@ -58,8 +57,7 @@ namespace Ads_Post.Controllers
 
         public ActionResult All_Ads()
         {
-            List<Ad> ads = new List<Ad>();
-            ads = db.Ads.OrderByDescending(x => x.is_Active == 1).Take(5).ToList();
+            List<Ad> ads = db.Ads.OrderByDescending(x => x.is_Active == 1).Take(5).ToList();
             return View(ads);
         }
 
@@ -100,8 +98,7 @@ namespace Ads_Post.Controllers
 
         public ActionResult Activate_Ad(int id)
         {
-            Ad ads = new Ad();
-            ads = db.Ads.Find(id);
+            Ad ads = db.Ads.Find(id);
             ads.is_Active = 1;
             db.SaveChanges();
             return RedirectToAction("All_Ads", "Admin");
@@ -109,8 +106,7 @@ namespace Ads_Post.Controllers
 
         public ActionResult Deactivate_Ad(int id)
         {
-            Ad ads = new Ad();
-            ads = db.Ads.Find(id);
+            Ad ads = db.Ads.Find(id);
             ads.is_Active = 0;
             db.SaveChanges();
             return RedirectToAction("All_Ads", "Admin");
@@ -181,9 +177,8 @@ namespace Ads_Post.Controllers
 
         public ActionResult Users_List()
         {
-            List<User> user = new List<User>();
-            user = db.Users.Where(x => x.is_Active == 1).ToList();
-            return View(user);
+            List<User> users = db.Users.Where(x => x.is_Active == 1).ToList();
+            return View(users);
         }
 
         public ActionResult User_Detail(int id)

@@ -15,21 +15,16 @@ namespace Ads_Post.Controllers
         public ActionResult Index()
         {
             int user_id = (int)Session["user_id"];
-            int All = db.Ads.Where(x => x.is_Active == 1).Count();
-            int Ads = db.Ads.Where(x => x.is_Active == 1 && x.user_id == null).Count();
-            int Working = db.Ads.Where(x => x.is_Active == 1 && x.user_id == user_id).Count();
-            ViewBag.ad = All;
-            ViewBag.Waiting = Ads;
-            ViewBag.selected = Working;
-            List<Ad> ad = new List<Ad>();
-            ad = db.Ads.Where(x => x.is_Active == 1 && x.user_id == null ).Take(3).ToList();
-            return View(ad);
+            ViewBag.Active = db.Ads.Where(x => x.is_Active == 1).Count();
+            ViewBag.Waiting = db.Ads.Where(x => x.is_Active == 1 && x.user_id == null).Count();
+            ViewBag.selected = db.Ads.Where(x => x.is_Active == 1 && x.user_id == user_id).Count();
+            List<Ad> ads = db.Ads.Where(x => x.is_Active == 1 && x.user_id == null ).Take(3).ToList();
+            return View(ads);
         }
 
         public ActionResult View_Ad()
         {
-            List<Ad> ads = new List<Ad>();
-            ads = db.Ads.Where(x => x.is_Active == 1 && x.user_id == null).ToList();
+            List<Ad> ads = db.Ads.Where(x => x.is_Active == 1 && x.user_id == null).ToList();
             return View(ads);
         }
 
@@ -46,8 +41,7 @@ namespace Ads_Post.Controllers
         public ActionResult Selected_Ads()
         {
             int user_id = (int)Session["user_id"];
-            List<Ad> ads = new List<Ad>();
-            ads = db.Ads.Where(x => x.is_Active == 1 && x.user_id == user_id).ToList();
+            List<Ad> ads = db.Ads.Where(x => x.is_Active == 1 && x.user_id == user_id).ToList();
             return View(ads);
         }
 
