@@ -3,6 +3,7 @@ using Ads_Post.SessionManagment;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Web;
 using System.Web.Mvc;
 
@@ -45,7 +46,7 @@ namespace Ads_Post.Controllers
             string image_name = System.IO.Path.GetFileNameWithoutExtension(ImageFile.FileName);
             string image_ext = System.IO.Path.GetExtension(ImageFile.FileName);
             if (!image_exts.Contains(image_ext.ToLower()))
-                return new HttpStatusCodeResult(400);
+                return new HttpStatusCodeResult(HttpStatusCode.BadRequest);
             image_name = image_name + DateTime.Now.ToString("yymmssff") + image_ext;
             ads.image = "~/Images/" + image_name;
             image_name = System.IO.Path.Combine(Server.MapPath("~/Images/"), image_name);
@@ -83,7 +84,7 @@ namespace Ads_Post.Controllers
                 string image_name = System.IO.Path.GetFileNameWithoutExtension(File.FileName);
                 string image_ext = System.IO.Path.GetExtension(File.FileName);
                 if (!image_exts.Contains(image_ext.ToLower()))
-                    return new HttpStatusCodeResult(400);
+                    return new HttpStatusCodeResult(HttpStatusCode.BadRequest);
                 image_name = image_name + DateTime.Now.ToString("yymmssff") + image_ext;
                 ads.image = "~/Images/" + image_name;
                 image_name = System.IO.Path.Combine(Server.MapPath("~/Images/"), image_name);
@@ -162,7 +163,7 @@ namespace Ads_Post.Controllers
                 string file_name = System.IO.Path.GetFileNameWithoutExtension(File.FileName);
                 string file_ext = System.IO.Path.GetExtension(File.FileName);
                 if (!image_exts.Contains(file_ext.ToLower()))
-                    return new HttpStatusCodeResult(400);
+                    return new HttpStatusCodeResult(HttpStatusCode.BadRequest);
                 file_name = file_name + DateTime.Now.ToString("yymmssff") + file_ext;
                 admin.Image = "~/Images/" + file_name;
                 file_name = System.IO.Path.Combine(Server.MapPath("~/Images/"), file_name);
