@@ -18,15 +18,15 @@ namespace Ads_Post.Services
         {
             try
             {
-                Admin user = new Admin();
-                user.name = collection["name"];
-                user.email = collection["email"];
-                user.password = Password_Hash.Hash(collection["password"]);
-                user.T_C = collection["rememberme"];
-                user.created_At =DateTime.Now;
-                user.updated_At = user.created_At;
-                user.is_Active = 1;
-                db.Admins.Add(user);
+                Admin admin = new Admin();
+                admin.name = collection["name"];
+                admin.email = collection["email"];
+                admin.password = Password_Hash.Hash(collection["password"]);
+                admin.T_C = collection["rememberme"];
+                admin.created_At =DateTime.Now;
+                admin.updated_At = admin.created_At;
+                admin.is_Active = 1;
+                db.Admins.Add(admin);
                 db.SaveChanges();
             }
             catch (Exception)
