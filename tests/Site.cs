@@ -50,18 +50,16 @@ namespace Ads_Post.Tests
 
         public static void PostAd(string title)
         {
-            var admin = Admin;
-            admin.PostWithFile("/Admin/do_Post_Ad", "ImageFile", Encoding.UTF8.GetBytes(title), "title", title,
+            Admin.PostWithFile("/Admin/do_Post_Ad", "ImageFile", Encoding.UTF8.GetBytes(title), "title", title,
                 "desc", "About " + title, "Post_Date", "2026-01-02", "Date_Of_Done", "2026-02-03");
-            Assert.Equal("/Admin/Dashboard", admin.Path);
+            Assert.Equal("/Admin/Dashboard", Admin.Path);
         }
 
         // Lists that show only a few ads (All_Ads, the user home) then show the next ad posted.
         public static void DeactivateAllAds()
         {
-            var admin = Admin;
-            foreach (Match active in Regex.Matches(admin.Get("/Admin/Active_Ads"), @"Deactivate_Ad/(\d+)"))
-                admin.Get("/Admin/Deactivate_Ad/" + active.Groups[1].Value);
+            foreach (Match active in Regex.Matches(Admin.Get("/Admin/Active_Ads"), @"Deactivate_Ad/(\d+)"))
+                Admin.Get("/Admin/Deactivate_Ad/" + active.Groups[1].Value);
         }
 
         public static string Find(string html, string pattern) => Regex.Match(html, pattern).Groups[1].Value;
