@@ -42,18 +42,26 @@ namespace Ads_Post.Controllers
             ads.created_at = DateTime.Now;
             ads.updated_at = ads.created_at;
             ads.is_Active = 1;
-            ads.image = collection["ImageFile"];
-            string image_name = System.IO.Path.GetFileNameWithoutExtension(ImageFile.FileName);
-            string image_ext = System.IO.Path.GetExtension(ImageFile.FileName);
-            if (!image_exts.Contains(image_ext.ToLower()))
+            ads.image = Save_Image(ImageFile);
+            if (ads.image == null)
                 return new HttpStatusCodeResult(HttpStatusCode.BadRequest);
-            image_name = image_name + DateTime.Now.ToString("yymmssff") + image_ext;
-            ads.image = "~/Images/" + image_name;
-            image_name = System.IO.Path.Combine(Server.MapPath("~/Images/"), image_name);
-            ImageFile.SaveAs(image_name);
             db.Ads.Add(ads);
             db.SaveChanges();
             return RedirectToAction("Dashboard", "Admin");
+        }
+
+        // Saves an uploaded image under ~/Images/ and gives its path, or null when the file is no image.
+        string Save_Image(HttpPostedFileBase ImageFile)
+        {
+            string image_name = System.IO.Path.GetFileNameWithoutExtension(ImageFile.FileName);
+            string image_ext = System.IO.Path.GetExtension(ImageFile.FileName);
+            if (!image_exts.Contains(image_ext.ToLower()))
+                return null;
+            image_name = image_name + DateTime.Now.ToString("yymmssff") + image_ext;
+            string image = "~/Images/" + image_name;
+            image_name = System.IO.Path.Combine(Server.MapPath("~/Images/"), image_name);
+            ImageFile.SaveAs(image_name);
+            return image;
         }
 
         public ActionResult All_Ads()
@@ -80,15 +88,9 @@ namespace Ads_Post.Controllers
             ads.admin_id = (int)Session["admin_id"];
             if (File != null)
             {
-                ads.image = collection["ImageFile"];
-                string image_name = System.IO.Path.GetFileNameWithoutExtension(File.FileName);
-                string image_ext = System.IO.Path.GetExtension(File.FileName);
-                if (!image_exts.Contains(image_ext.ToLower()))
+                ads.image = Save_Image(File);
+                if (ads.image == null)
                     return new HttpStatusCodeResult(HttpStatusCode.BadRequest);
-                image_name = image_name + DateTime.Now.ToString("yymmssff") + image_ext;
-                ads.image = "~/Images/" + image_name;
-                image_name = System.IO.Path.Combine(Server.MapPath("~/Images/"), image_name);
-                File.SaveAs(image_name);
             }
 
             ads.updated_at = DateTime.Now;
@@ -159,15 +161,9 @@ namespace Ads_Post.Controllers
             admin.address = collection["address"];
             if (File != null)
             {
-                admin.Image = collection["File"];
-                string file_name = System.IO.Path.GetFileNameWithoutExtension(File.FileName);
-                string file_ext = System.IO.Path.GetExtension(File.FileName);
-                if (!image_exts.Contains(file_ext.ToLower()))
+                admin.Image = Save_Image(File);
+                if (admin.Image == null)
                     return new HttpStatusCodeResult(HttpStatusCode.BadRequest);
-                file_name = file_name + DateTime.Now.ToString("yymmssff") + file_ext;
-                admin.Image = "~/Images/" + file_name;
-                file_name = System.IO.Path.Combine(Server.MapPath("~/Images/"), file_name);
-                File.SaveAs(file_name);
             }
             
             admin.updated_At = DateTime.Now;
